@@ -26,7 +26,7 @@ public class gravity : MonoBehaviour
 
         nowtime += Time.deltaTime;
         
-        if(nowtime > 3){
+        if(nowtime > 3 && !cammove){
             _texto.SetActive(true);
         }        
         
