@@ -211,8 +211,8 @@ public class Pool_dados : MonoBehaviour {
 
             // Drop point is random in x and z within 2.5 to 17.5 at height 1.5, presumably over
             // the board area.
-            var q = UnityEngine.Random.Range(2.5f,17.5f);
-            var w = UnityEngine.Random.Range(2.5f,17.5f);
+            var xpos = UnityEngine.Random.Range(2.5f,17.5f);
+            var zpos = UnityEngine.Random.Range(2.5f,17.5f);
             // The int overload of Range excludes the maximum, so torque components fall in 0 to
             // 359 and force x and z in -150 to 149.
             float xmov = UnityEngine.Random.Range(0,360);
@@ -223,7 +223,7 @@ public class Pool_dados : MonoBehaviour {
             float y = UnityEngine.Random.Range(300,600);
             float z = UnityEngine.Random.Range(-150,150);
 
-        	Listdados[i].transform.position = new Vector3(q, 1.5f, w);
+        	Listdados[i].transform.position = new Vector3(xpos, 1.5f, zpos);
             Listdados[i].GetComponent<Rigidbody>().AddForce(x, y, z);
             Listdados[i].GetComponent<Rigidbody>().AddTorque(xmov, ymov, zmov);
         }
