@@ -2,13 +2,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs of ../shared/JOBS.md, played through the example's scenes and frame loop. The engine's
-/// state is static, so all tests stay in this one class and run one after another.
+/// The game played through the example's scenes and frame loop. The engine's state is static, so
+/// all tests stay in this one class and run one after another.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     // A fresh run of the game: time runs and no quit is asked yet.
-    public JobTests()
+    public GameTests()
     {
         Time.timeScale = 1;
         Application.quitRequested = false;
@@ -69,8 +69,7 @@ public class JobTests
         Assert.Contains("labels ' 4 ' ' 4 '", Host.State());
     }
 
-    // Jobs 3, 4 and 8: each mode button stores its mode, and the board, buttons, dice and
-    // background follow it.
+    // Each mode button stores its mode, and the board, buttons, dice and background follow it.
     [Theory]
     [InlineData("lanzardados", "numeros", 3.9f, 0, false, "dado6 dado6 dado6", "fondo0")]
     [InlineData("lanzardadosN", "numerosN", 3.9f, 0, false, "dado7 dado7 dado7", "fondo2")]
